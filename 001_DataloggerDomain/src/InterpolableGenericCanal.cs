@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using CollectionExtensions;
+
+namespace Datalogger.Domain
+{
+	/// <summary>
+	/// Channel whose reads blend the nearest sample with the one after it.
+	/// </summary>
+	public abstract class InterpolableGenericCanal<T> : GenericCanal<T>
+	{
+		protected abstract T Interpolate(IGenericSensorData<T> antes, IGenericSensorData<T> depois, double instante);
+
+		public InterpolableGenericCanal() : base(){}
+
+		public InterpolableGenericCanal(IList<IGenericSensorData<T>> values)
+			: base(values)
+		{
+		}
+
+		public InterpolableGenericCanal(IList<double> instantes, IList<T> values) : base(instantes, values)
+		{
+		}
+
+		protected override T GetValor(double instante)
+		{
+			// An empty channel reads as default(T) instead of failing on the index.
+			if (Data.Count == 0)
+			{
+				return default(T);
+			}
+
+			// The nearest sample may lie after the requested time, in which case it is blended
+			// with the next one.
+			var idx = Data.IndexOfNearestElement(instante, n => n.Instante);
+			var antes = Data[idx];
+			// At the last sample there is no successor, so its value is returned unchanged.
+			if (idx + 1 >= Data.Count)
+			{
+				return antes.Valor;
+			}
+			var depois = Data[idx+1];
+
+			return Interpolate(antes, depois, instante);
+		}
+	}
+}
