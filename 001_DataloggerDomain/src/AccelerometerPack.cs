@@ -127,12 +127,12 @@ namespace Datalogger.Domain
 		}
 
 		/// <summary>
-		/// Returns radians from atan(cat2 / cat1), so the result lies within -pi/2 to pi/2 and the
-		/// quadrant is lost; decimal division throws when cat1 is zero.
+		/// Returns radians from atan2(cat2, cat1), from -pi to pi, keeping the quadrant; a zero
+		/// first axis gives pi/2 or -pi/2.
 		/// </summary>
 		private decimal GetAngle(decimal cat1, decimal cat2)
 		{
-			return (decimal)Math.Atan((double)(cat2 / cat1));
+			return (decimal)Math.Atan2((double)cat2, (double)cat1);
 		}
 	}
 }

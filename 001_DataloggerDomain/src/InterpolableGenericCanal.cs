@@ -6,7 +6,7 @@ using CollectionExtensions;
 namespace Datalogger.Domain
 {
 	/// <summary>
-	/// Channel whose reads blend the nearest sample with the one after it.
+	/// Channel whose reads blend the two samples around the requested time.
 	/// </summary>
 	public abstract class InterpolableGenericCanal<T> : GenericCanal<T>
 	{
@@ -31,9 +31,11 @@ namespace Datalogger.Domain
 				return default(T);
 			}
 
-			// The nearest sample may lie after the requested time, in which case it is blended
-			// with the next one.
+			// When the nearest sample lies after the requested time, the segment starts at the
+			// sample before it, so a read between two samples blends those two.
 			var idx = Data.IndexOfNearestElement(instante, n => n.Instante);
+			if (idx > 0 && Data[idx].Instante > instante)
+				idx--;
 			var antes = Data[idx];
 			// At the last sample there is no successor, so its value is returned unchanged.
 			if (idx + 1 >= Data.Count)
