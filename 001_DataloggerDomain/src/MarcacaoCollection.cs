@@ -57,6 +57,10 @@ namespace Datalogger.Domain
             {
                 itemsAdded[j++].MarcacaoAnterior = this[i - 1];
             }
+
+            // The item after the new ones now follows the last of them.
+            if (final < this.Count)
+                this[final].MarcacaoAnterior = this[final - 1];
         }
 
         protected virtual void OnItemsRemoved(int startIndex)
@@ -70,7 +74,7 @@ namespace Datalogger.Domain
         }
 
         /// <summary>
-        /// Each move touches only the first index, the old run and the new run.
+        /// Each move touches only the first index, the old run, the new run and the item after each.
         /// </summary>
         protected virtual void OnItemsMoved(int newStartIndex, int oldStartIndex, int count)
         {
@@ -85,13 +89,16 @@ namespace Datalogger.Domain
                 newStartIndex = 1;
             }
 
-            // For each moved item, its old position, its new position and the item right after it
-            // are relinked.
+            // For each moved item, its old position, its new position and the item right after
+            // each are relinked.
             for (var i = 0; i < count; i++)
             {
                 this[oldStartIndex + i].MarcacaoAnterior = this[oldStartIndex + i - 1];
-                this[newStartIndex + i].MarcacaoAnterior = this[newStartIndex + 1 - 1];
-                this[newStartIndex + i + 1].MarcacaoAnterior = this[newStartIndex];
+                this[newStartIndex + i].MarcacaoAnterior = this[newStartIndex + i - 1];
+                if (newStartIndex + i + 1 < this.Count)
+                    this[newStartIndex + i + 1].MarcacaoAnterior = this[newStartIndex + i];
+                if (oldStartIndex + i + 1 < this.Count)
+                    this[oldStartIndex + i + 1].MarcacaoAnterior = this[oldStartIndex + i];
             }
         }
 
