@@ -32,8 +32,8 @@ namespace Datalogger.Domain
         #region Constructors (5) 
 
         /// <summary>
-        /// With no configurator, the data stays raw. Calling Add in that state dereferences a null
-        /// configurator.
+        /// With no configurator, the data stays raw: Add keeps the points in the buffer until a
+        /// configurator is set.
         /// </summary>
         public ConfigurableGenericCanal() : this(new List<IGenericSensorData<TSource>>(), null) { }
 
@@ -72,10 +72,10 @@ namespace Datalogger.Domain
                 if (this._canalConfigurator == value) return;
                 if (this._canalConfigurator != null)
                 {
-                    // The converted list is cleared before TransformBack reads it, so
-                    // TransformBack always gets an empty list.
-                    this._data.Clear();
+                    // The old configurator turns the converted points back into raw ones before
+                    // they are dropped, so the new configurator converts them again.
                     this._untransformedDataBuffer = this._canalConfigurator.TransformBack(this._data);
+                    this._data = new List<IGenericSensorData<TDest>>();
                 }
                 this._canalConfigurator = value;
                 if (this._canalConfigurator != null)
@@ -108,7 +108,7 @@ namespace Datalogger.Domain
             // A separate instance from the one stored in _lastAddedData, so changing one does not
             // move the other.
             this._untransformedDataBuffer.Add(new GenericSensorData<TSource>(instante, valor));
-            if (this._canalConfigurator.CanTransform(this._untransformedDataBuffer))
+            if (this._canalConfigurator != null && this._canalConfigurator.CanTransform(this._untransformedDataBuffer))
             {
                 var transformed = this._canalConfigurator.Transform(this._untransformedDataBuffer);
                 foreach (var g in transformed)
