@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Specialized;
-using System.Linq;
 using Datalogger.Domain;
 using Xunit;
 

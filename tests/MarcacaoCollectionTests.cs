@@ -1,4 +1,3 @@
-using System.Linq;
 using Datalogger.Domain;
 using Xunit;
 
