@@ -121,6 +121,9 @@ namespace Datalogger.Tests
             Assert.Equal(0.5m, pack.Longitude);
             Assert.Equal(125m, pack.Altitude);
             Assert.Equal(5, pack.NumSatelites);
+
+            canal.Add(1, new GPSPack(3, 3, 300, 7, 3));
+            Assert.Equal(3m, ((GPSPack)canal[1]).Latitude);
         }
 
         [Fact]

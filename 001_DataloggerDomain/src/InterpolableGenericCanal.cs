@@ -43,6 +43,11 @@ namespace Datalogger.Domain
 				return antes.Valor;
 			}
 			var depois = Data[idx+1];
+			// Two samples at one instant leave no span to blend over, so the later one is returned.
+			if (depois.Instante == antes.Instante)
+			{
+				return depois.Valor;
+			}
 
 			return Interpolate(antes, depois, instante);
 		}
