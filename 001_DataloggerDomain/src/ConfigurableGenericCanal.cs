@@ -22,8 +22,8 @@ namespace Datalogger.Domain
         private ICanalConfigurator<TSource, TDest> _canalConfigurator;
         private IGenericSensorData<TSource> _lastAddedData;
         /// <summary>
-        /// Raw points that are waiting for the configurator to accept them. When a configurator is
-        /// set, this list is emptied.
+        /// Raw points that are waiting for the configurator to accept them. When a configurator
+        /// takes them, a new empty list replaces this one.
         /// </summary>
         private IList<IGenericSensorData<TSource>> _untransformedDataBuffer;
 
@@ -40,9 +40,8 @@ namespace Datalogger.Domain
         public ConfigurableGenericCanal(IList<IGenericSensorData<TSource>> values, ICanalConfigurator<TSource, TDest> configurator)
         {
             this._data = new List<IGenericSensorData<TDest>>();
-            // The caller's list is kept as the buffer, not copied. Setting a configurator later
-            // clears it.
-            this._untransformedDataBuffer = values;
+            // The buffer is a copy, so the caller's list is neither emptied nor added to.
+            this._untransformedDataBuffer = new List<IGenericSensorData<TSource>>(values);
             this.CanalConfigurator = configurator;
         }
         
@@ -73,8 +72,9 @@ namespace Datalogger.Domain
                 if (this._canalConfigurator != null)
                 {
                     // The old configurator turns the converted points back into raw ones before
-                    // they are dropped, so the new configurator converts them again.
-                    this._untransformedDataBuffer = this._canalConfigurator.TransformBack(this._data);
+                    // they are dropped, ahead of the raw points still waiting, so the new
+                    // configurator converts them all.
+                    this._untransformedDataBuffer = this._canalConfigurator.TransformBack(this._data).Concat(this._untransformedDataBuffer).ToList();
                     this._data = new List<IGenericSensorData<TDest>>();
                 }
                 this._canalConfigurator = value;
@@ -83,7 +83,8 @@ namespace Datalogger.Domain
                     // Every buffered raw point is converted in one pass. The result replaces the
                     // converted list instead of being appended to it.
                     this._data = this._canalConfigurator.Transform(this._untransformedDataBuffer);
-                    this._untransformedDataBuffer.Clear();
+                    // A new buffer, since a configurator may hand back the buffer itself as its result.
+                    this._untransformedDataBuffer = new List<IGenericSensorData<TSource>>();
                 }
                 // The Reset notification comes after the swap, so listeners reread the whole
                 // converted list.
@@ -113,9 +114,10 @@ namespace Datalogger.Domain
                 var transformed = this._canalConfigurator.Transform(this._untransformedDataBuffer);
                 foreach (var g in transformed)
                     this._data.Add(g);
-                // The buffer is cleared only after a successful conversion. Points the
-                // configurator rejects stay buffered and are offered again on the next Add.
-                this._untransformedDataBuffer.Clear();
+                // The buffer is emptied only after a successful conversion, by a new list, because
+                // the result may be the buffer itself. Points the configurator rejects stay
+                // buffered and are offered again on the next Add.
+                this._untransformedDataBuffer = new List<IGenericSensorData<TSource>>();
                 this.RaiseCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, transformed));
             }
         }
@@ -128,13 +130,19 @@ namespace Datalogger.Domain
         /// <returns></returns>
         TDest IConfigurableGenericCanal< TSource, TDest>.this[double instante]
         {
-            // This reads both the nearest index and the one after it. A query at the last point,
-            // or a channel with fewer than two points, runs past the end of the list.
+            // This reads the point at or before the instant and the one after it. An empty
+            // channel reads as default(TDest), and the last point is read unchanged.
             get
             {
+                if (this._data.Count == 0)
+                    return default(TDest);
                 //Obtém, na coleção, os SensorData de instantes mais próximos ao passado como parâmetro.
                 var i = this._data.IndexOfNearestElement(instante, n => n.Instante);
+                if (i > 0 && this._data[i].Instante > instante)
+                    i--;
                 var before = this._data[i];
+                if (i + 1 >= this._data.Count)
+                    return before.Valor;
                 var after = this._data[i + 1];
 
                 //Realiza a interpolação entre esses 2 pontos.

@@ -1,6 +1,7 @@
 namespace Datalogger.Domain
 {
     using System.Collections.Generic;
+    using System.Linq;
 
     /// <summary>
     /// Essa classe base deve ser herdade por classes que realizarão algum tipo de transformação em
@@ -11,8 +12,8 @@ namespace Datalogger.Domain
         #region Methods (6) 
 
         /// <summary>
-        /// This is the untyped entry point. A null list counts as transformable; a list of the
-        /// wrong element type does not.
+        /// This is the untyped entry point. A null list counts as transformable; a list with an
+        /// element of the wrong type does not.
         /// </summary>
         public bool CanTransform(IList<ISensorData> valores)
         {
@@ -20,7 +21,7 @@ namespace Datalogger.Domain
             if (valores == null) return true;
 
             //Verifica se é do tipo adequado.
-            IList<IGenericSensorData<TSource>> dados = valores as IList<IGenericSensorData<TSource>>;
+            IList<IGenericSensorData<TSource>> dados = AsTyped<TSource>(valores);
             return dados != null && this.CanTransform(dados);
         }
 
@@ -33,30 +34,39 @@ namespace Datalogger.Domain
             //Caso esteja nulo, não é possível saber.
             if (valores == null) return true;
 
-            //Verifica se é do tipo adequado.
-            IList<IGenericSensorData<TSource>> dados = valores as IList<IGenericSensorData<TSource>>;
+            //Verifica se é do tipo adequado: a transformação reversa recebe valores de destino.
+            IList<IGenericSensorData<TDest>> dados = AsTyped<TDest>(valores);
             return dados != null && this.CanTransformBack(dados);
         }
 
         public IList<ISensorData> Transform(IList<ISensorData> valores)
         {
             //Faz realmente a conversão somente se puder ser feita.
-            return this.CanTransform(valores) ? this.Transform(valores as IList<IGenericSensorData<TSource>>) as IList<ISensorData> : null;
+            return this.CanTransform(valores) ? this.Transform(AsTyped<TSource>(valores))?.ToList<ISensorData>() : null;
         }
 
         public IList<ISensorData> TransformBack(IList<ISensorData> valores)
         {
             //Faz realmente a conversão somente se puder ser feita.
-            return this.CanTransformBack(valores) ? this.TransformBack(valores as IList<IGenericSensorData<TDest>>) as IList<ISensorData> : null;
+            return this.CanTransformBack(valores) ? this.TransformBack(AsTyped<TDest>(valores))?.ToList<ISensorData>() : null;
         }
 
         public abstract bool CanTransform(IList<IGenericSensorData<TSource>> valores);
 
-        public abstract bool CanTransformBack(IList<IGenericSensorData<TSource>> valores);
+        public abstract bool CanTransformBack(IList<IGenericSensorData<TDest>> valores);
 
         public abstract IList<IGenericSensorData<TDest>> Transform(IList<IGenericSensorData<TSource>> valores);
 
         public abstract IList<IGenericSensorData<TSource>> TransformBack(IList<IGenericSensorData<TDest>> valores);
+
+        /// <summary>
+        /// Copies an untyped list into a typed one; null for a null list or when an element is of
+        /// another type.
+        /// </summary>
+        private static IList<IGenericSensorData<T>> AsTyped<T>(IList<ISensorData> valores)
+        {
+            return valores == null || !valores.All(v => v is IGenericSensorData<T>) ? null : valores.Cast<IGenericSensorData<T>>().ToList();
+        }
         #endregion Methods
 
         #region Properties (1)

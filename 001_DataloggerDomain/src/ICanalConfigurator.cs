@@ -73,7 +73,7 @@ namespace Datalogger.Domain
         /// </summary>
         /// <param name="valores">Valores que serão transformados</param>
         /// <returns></returns>
-        bool CanTransformBack(IList<IGenericSensorData<TSource>> valores);
+        bool CanTransformBack(IList<IGenericSensorData<TDest>> valores);
 
         /// <summary>
         /// Realiza a transformação da coleção de valores passados como parâmetro.
