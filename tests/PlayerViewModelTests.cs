@@ -99,6 +99,8 @@ namespace Datalogger.Tests
             var player = new PlayerViewModel(TimeSpan.Zero, Ten);
             var playChanges = 0;
             player.PlayCommand.CanExecuteChanged += (s, e) => playChanges++;
+            var stopedChanges = 0;
+            player.PropertyChanged += (s, e) => stopedChanges += e.PropertyName == "IsStoped" ? 1 : 0;
 
             Assert.Equal(new[] { true, false, false, false, true, true, true },
                 new[] { player.PlayCommand.CanExecute(null), player.PauseCommand.CanExecute(null), player.StopCommand.CanExecute(null),
@@ -107,6 +109,7 @@ namespace Datalogger.Tests
 
             player.PlayCommand.Execute(null);
             Assert.Equal(1, playChanges);
+            Assert.Equal(1, stopedChanges);
             Assert.Equal(new[] { false, true, true, false, false },
                 new[] { player.PlayCommand.CanExecute(null), player.PauseCommand.CanExecute(null), player.StopCommand.CanExecute(null),
                         player.StepBackwardCommand.CanExecute(null), player.StepForwardCommand.CanExecute(null) });

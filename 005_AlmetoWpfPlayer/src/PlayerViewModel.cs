@@ -213,14 +213,13 @@ namespace Almeto.Wpf.Player
         #region IsStoped notification property
         /// <summary>
         /// Reads are worked out from the playing state and the position rather than from the stored
-        /// field: stopped means not playing and at or before the start. The setter first brings the
-        /// stored field in line with that state, so setting true rewinds whenever the player is not
-        /// stopped.
+        /// field: stopped means not playing and at or before the start. Setting true while the player
+        /// is not stopped first clears a stale stored field, so it always rewinds.
         /// </summary>
         public Boolean IsStoped
         {
             get { return !IsPlaying && CurrentInstant <= MinimumInstant; }
-            set { _isStoped = IsStoped; PropertyNotifier.SetAndRaiseIfNecessary(ref _isStoped, value, OnIsStopedChanged); }
+            set { if (value && !IsStoped) _isStoped = false; PropertyNotifier.SetAndRaiseIfNecessary(ref _isStoped, value, OnIsStopedChanged); }
         }
 
         /// <summary>
