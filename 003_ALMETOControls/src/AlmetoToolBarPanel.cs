@@ -52,7 +52,7 @@ namespace ALMETO.Controls
         protected override Size MeasureOverride(Size availableSize)
         {
             _maxHeight = 0;
-            Size allowedSize = availableSize;
+            double childrenWidth = 0;
 
             for (int i = 0; i < InternalChildren.Count; i++)
             {
@@ -63,7 +63,7 @@ namespace ALMETO.Controls
                 if (!Object.ReferenceEquals(child, Logo) && !Object.ReferenceEquals(child, SmallLogo))
                 {
                     child.Measure(availableSize);
-                    allowedSize.Width = allowedSize.Width - child.DesiredSize.Width;
+                    childrenWidth += child.DesiredSize.Width;
                     _maxHeight = Math.Max(_maxHeight, child.DesiredSize.Height);
                 }
             }
@@ -78,9 +78,9 @@ namespace ALMETO.Controls
             if (SmallLogo != null)
                 SmallLogo.Measure(infiniteMeasure);
 
-            // The result is the summed width of the ordinary children. With 500 available and
-            // children of 120 and 80, allowedSize.Width is 300 and 500 - 300 = 200 is returned.
-            availableSize.Width -= allowedSize.Width;
+            // The result is the summed width of the ordinary children, also when the available
+            // width is unbounded. With children of 120 and 80, 200 is returned.
+            availableSize.Width = childrenWidth;
             availableSize.Height = _maxHeight;
 
             return availableSize;

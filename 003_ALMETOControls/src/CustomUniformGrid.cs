@@ -35,8 +35,9 @@ namespace ALMETO.Controls
             double cumulativeWidth = 0;
 
             // The first children, taken until their combined width reaches the available width,
-            // fix the starting column count and widths.
-            while (enumerator.MoveNext() && cumulativeWidth < availableSize.Width)
+            // fix the starting column count and widths; there is always at least one column. The
+            // width is checked before moving on, so no child is skipped.
+            while ((cumulativeWidth < availableSize.Width || _columnWidths.Count == 0) && enumerator.MoveNext())
             {
                 var current = (enumerator.Current as UIElement).DesiredSize;
                 cumulativeWidth += current.Width;
@@ -59,7 +60,8 @@ namespace ALMETO.Controls
                     // Adjust width and do more if needed
                     _columnWidths[columnIndex] = childSize.Width;
 
-                    while (!IsWidthValid(availableSize))
+                    // One column is kept even when a single child is wider than the available width.
+                    while (!IsWidthValid(availableSize) && _columnWidths.Count > 1)
                         columnIndex = DecreaseColumnCount(child, enumerator, childSize.Width);
                 }
 
