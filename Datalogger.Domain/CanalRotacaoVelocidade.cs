@@ -124,44 +124,37 @@ namespace Datalogger.Domain
 		/// Converts every value to a tooth period with the old settings, then into speed or
 		/// frequency with the new ones; the two passes must stay in this order.
 		/// </summary>
-		protected void UpdateValues(byte oldNumeroDentes, byte newNumeroDentes, double oldDiametroRoda, double newDiametroRota, bool oldIsVelocidade, bool newIsVelocidade)
+		protected void UpdateValues(byte oldNumeroDentes, byte newNumeroDentes, double oldDiametroRoda, double newDiametroRoda, bool oldIsVelocidade, bool newIsVelocidade)
 		{
-			double periodoDente;
-
 			// A zero value gives an infinite period here, so it stays zero after the forward
 			// conversion.
 			if (oldIsVelocidade)
 			{
 				foreach (var d in Data)
 				{
-					periodoDente = GetPeriodoDente(oldDiametroRoda, oldNumeroDentes, d.Valor);
-					d.Valor = periodoDente;
+					d.Valor = GetPeriodoDente(oldDiametroRoda, oldNumeroDentes, d.Valor);
 				}
 			}
 			else
 			{
 				foreach (var d in Data)
 				{
-					periodoDente = GetPeriodoDente(d.Valor, oldNumeroDentes);
-					d.Valor = periodoDente;
+					d.Valor = GetPeriodoDente(d.Valor, oldNumeroDentes);
 				}
 			}
 
-			double velFreq;
 			if (newIsVelocidade)
 			{
 				foreach (var d in Data)
 				{
-					velFreq = GetVelocidade(newDiametroRota, newNumeroDentes, d.Valor);
-					d.Valor = velFreq;
+					d.Valor = GetVelocidade(newDiametroRoda, newNumeroDentes, d.Valor);
 				}
 			}
 			else
 			{
 				foreach (var d in Data)
 				{
-					velFreq = GetFrequencia(newNumeroDentes, d.Valor);
-					d.Valor = velFreq;
+					d.Valor = GetFrequencia(newNumeroDentes, d.Valor);
 				}
 			}
 

@@ -54,7 +54,7 @@ namespace Datalogger.Domain
 		protected override ushort Interpolate(IGenericSensorData<ushort> antes, IGenericSensorData<ushort> depois, double instante)
 		{
 			// The cast truncates the interpolated value toward zero.
-			return (ushort)Interpolator.Linear(antes.Instante, (double)antes.Valor, depois.Instante, (double)depois.Valor, instante);
+			return (ushort)Interpolator.Linear(antes.Instante, antes.Valor, depois.Instante, depois.Valor, instante);
 		}
 	}
 }
