@@ -23,6 +23,6 @@ namespace Datalogger.Domain
         /// </summary>
         /// <param name="instante"></param>
         /// <returns></returns>
-        TDest this[double instante] { get; }
+        new TDest this[double instante] { get; }
     }
 }

@@ -19,6 +19,6 @@ namespace Datalogger.Domain
         /// </summary>
         /// <param name="instante"></param>
         /// <returns></returns>
-        T this[double instante] { get; }
+        new T this[double instante] { get; }
     }
 }
