@@ -106,14 +106,10 @@ namespace ALMETO.Controls
             // children than columns, hence the index check.
             foreach (var height in _rowHeights)
             {
-                double fHeight = height;
-
                 foreach (var width in _columnWidths)
                 {
-                    double fWidth = width;
-
                     if (childIndex < InternalChildren.Count)
-                        InternalChildren[childIndex++].Measure(new Size(fWidth, fHeight));
+                        InternalChildren[childIndex++].Measure(new Size(width, height));
                 }
             }
 
