@@ -26,18 +26,18 @@ namespace ALMETO.Controls
         public static readonly DependencyProperty IsSelectedProperty = System.Windows.Controls.Primitives.Selector.IsSelectedProperty.AddOwner(typeof(MatrixCell),
             new FrameworkPropertyMetadata(false, new PropertyChangedCallback(OnIsSelectedChanged)));
         /// <summary>
-        // Indica a célula do cabeçalho de linha correspondente
+        /// Indica a célula do cabeçalho de linha correspondente
         /// </summary>
         public static readonly DependencyProperty RowHeaderProperty = DependencyProperty.Register("RowHeader", typeof(MatrixHeader), 
             typeof(MatrixCell), new PropertyMetadata(null));
         /// <summary>
-        // Indica a célula do cabeçalho de coluna correspondente
+        /// Indica a célula do cabeçalho de coluna correspondente
         /// </summary>
         public static readonly DependencyProperty ColumnHeaderProperty = DependencyProperty.Register("ColumnHeader", typeof(MatrixHeader),
             typeof(MatrixCell), new PropertyMetadata(null));
 
         /// <summary>
-        // Evento generado después de seleccionar la celda
+        /// Evento generado después de seleccionar la celda
         /// </summary>
         public event RoutedEventHandler Selected
         {
@@ -46,7 +46,7 @@ namespace ALMETO.Controls
         }
 
         /// <summary>
-        // Evento generado después de deseleccionar la celda
+        /// Evento generado después de deseleccionar la celda
         /// </summary>
         public event RoutedEventHandler Unselected
         {
@@ -55,7 +55,7 @@ namespace ALMETO.Controls
         }
 
         /// <summary>
-        // Indica si la celda está o no seleccionada.
+        /// Indica si la celda está o no seleccionada.
         /// </summary>
         public bool IsSelected
         {
@@ -64,7 +64,7 @@ namespace ALMETO.Controls
         }
 
         /// <summary>
-        // Called when IsSelected is changed on the target cell.
+        /// Called when IsSelected is changed on the target cell.
         /// </summary>
         static void OnIsSelectedChanged(DependencyObject target, DependencyPropertyChangedEventArgs e)
         {
@@ -77,8 +77,8 @@ namespace ALMETO.Controls
         }
 
         /// <summary>
-        // Indica la celda del cabecera de linia correspondiente.
-        // Utilizado internamente.
+        /// Indica la celda del cabecera de linia correspondiente.
+        /// Utilizado internamente.
         /// </summary>
         public MatrixHeader RowHeader
         {
@@ -87,8 +87,8 @@ namespace ALMETO.Controls
         }
 
         /// <summary>
-        // Indica la celda del cabecera de columna correspondiente.
-        // Utilizado internamente.
+        /// Indica la celda del cabecera de columna correspondiente.
+        /// Utilizado internamente.
         /// </summary>
         public MatrixHeader ColumnHeader
         {
@@ -113,10 +113,8 @@ namespace ALMETO.Controls
 
             Rect descendantBounds = VisualTreeHelper.GetDescendantBounds(this);
 
-            PointHitTestResult result = descendantBounds.Contains(hitPoint) ?
+            return descendantBounds.Contains(hitPoint) ?
                     new PointHitTestResult(this, hitPoint) : null;
-
-            return result;
         }
 
         protected override GeometryHitTestResult HitTestCore(GeometryHitTestParameters hitTestParameters)
