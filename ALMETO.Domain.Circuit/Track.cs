@@ -13,10 +13,10 @@ namespace ALMETO.Domain.Circuit
                 // than two give 0.
                 if (Count < 2)
                     return 0;
-                var number = 0.0M;
+                var length = 0.0M;
                 for (var i = 1; i < Count; i++)
-                    number += (this[i] - this[i - 1]).Distance;
-                return number;
+                    length += (this[i] - this[i - 1]).Distance;
+                return length;
             }
         }
     }
